@@ -32,10 +32,10 @@ public class trafficcarScript : MonoBehaviour
 		if (col.gameObject.tag == "Player") {
 			gameObject.GetComponent<SWS.splineMove> ().Resume ();
 			
-			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Play ();
 		}
 	}
 }

@@ -19,6 +19,7 @@ public class CAWrapper : MonoBehaviour
     	{
     	    activityContext = up.GetStatic<AndroidJavaObject>("currentActivity");
     	}
+        _plugin = new AndroidJavaObject("com.consoliads.sdk.UnityPlugin", activityContext);
 
         sdkInitialized = false;
     }
