@@ -74,6 +74,8 @@ public static partial class Player
         }
         menu.unlockAllButton = Button("UnlockAllButton", selection, menu.UnlockAllButtonPressed);
         Button("BackButton", selection, menu.backButton);
+        menu.inAppSheet = Make("InAppSheet", selection);
+        Button("UnlockEverythingBuyButton", menu.inAppSheet, menu.UnlockeverythingButtonPressed);
         menu.loadingScreenObject = Make("LoadingScreen", null, false);
 
         var trucks = Make("TruckSelection", null, false);
