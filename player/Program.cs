@@ -73,7 +73,7 @@ public static partial class Player
                 slides[slider](slider.GetComponent<Slider>().value);
                 break;
             case "key":
-                if (!Enum.TryParse(rest, out KeyCode key)) return "no key " + rest;
+                if (!Enum.TryParse(rest, true, out KeyCode key)) return "no key " + rest;
                 Engine.PressKey(key);
                 break;
             case "wait":

@@ -222,6 +222,7 @@ public static partial class Player
         layout.cutScene = Make("CutScene", level);
         layout.SceneStart = Make("SceneStart", level, false);
         layout.truckspawn = Make("TruckSpawn", level).transform;
+        layout.truckspawn.position = new Vector3(0f, 0f, -20f);
         layout.trailertruckspawn = Make("TrailerTruckSpawn", level).transform;
         layout.trailertruckspawn.position = new Vector3(40f, 0f, 100f);
         layout.HelicopterSpawnPos = Make("HelicopterSpawn", level);

@@ -22,6 +22,7 @@ public class GameplayTests
         Game.Do("wait 0.2");
         Assert.Equal(new[] { "SceneStart", "ArmyTruck" }, Game.ShownOf("CutScene", "SceneStart", "ArmyTruck"));
         Assert.Same(Game.Find("ArmyTruck"), Game.Get<RCC_Camera>("RCCCamera").playerCar);
+        Assert.Equal(Game.Find("TruckSpawn").transform.position, Game.Find("ArmyTruck").transform.position);
         Assert.Equal(500f, Game.Get<Camera>("RCCMainCamera").farClipPlane);
         Game.Do("wait 2");
         Assert.Equal("嘿学员!\n用你的重型卡车把军用货物运送到陆军基地。", Objective);
@@ -118,6 +119,7 @@ public class GameplayTests
         Assert.Same(Game.Find("Parking2").transform, Game.Get<LookAtTargetController>("HeliArrow").Target);
         Assert.Equal(new[] { "TrailerTruck" }, Game.Vehicles());
         Assert.Same(Game.Find("TrailerTruck"), Game.Get<RCC_Camera>("RCCCamera").playerCar);
+        Assert.Equal(Game.Find("TrailerTruckSpawn").transform.position, Game.Find("TrailerTruck").transform.position);
         Game.Do("click OkButton", "enter Parking2 TrailerTruck", "wait 2.2");
         Assert.False(Game.Shown("LevelComplete"));
         Game.Do("wait 1");
