@@ -230,23 +230,15 @@ public class GameplayTests
     }
 
     [Fact]
-    public void NextLoadsTheFollowingLevel()
+    public void NextLoadsTheFollowingLevelAndLevel1AfterLevel25()
     {
-        var gameplay = Game.Playing(24);
-        gameplay.level_complete_dailoug();
-        Game.Do("click NextButton");
-        Assert.Equal(25, PlayerPrefs.GetInt("Selected_level"));
-        Assert.True(Game.Shown("Level25"));
-    }
-
-    [Fact]
-    public void NextAfterLevel25LoadsLevel1()
-    {
-        var gameplay = Game.Playing(25);
-        gameplay.level_complete_dailoug();
-        Game.Do("click NextButton");
-        Assert.Equal(1, PlayerPrefs.GetInt("Selected_level"));
-        Assert.True(Game.Shown("Level1"));
+        foreach (var (level, next) in new[] { (24, 25), (25, 1) })
+        {
+            Game.Playing(level).level_complete_dailoug();
+            Game.Do("click NextButton");
+            Assert.Equal(next, PlayerPrefs.GetInt("Selected_level"));
+            Assert.True(Game.Shown("Level" + next));
+        }
     }
 
     [Fact]
