@@ -77,6 +77,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) => (float)Math.Floor(f);
+        public static float Abs(float f) => Math.Abs(f);
     }
 
     public static class Debug

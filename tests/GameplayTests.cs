@@ -34,12 +34,12 @@ public class GameplayTests
     [Fact]
     public void EveryLevelStartsWithTheVehicleOfItsGroupAndItsObjective()
     {
-        int[] trucks = { 1, 8, 12, 15, 16, 24 }, tanks = { 5, 17, 20, 21 };
+        int[] trucks = { 1, 8, 12, 15, 16, 24 }, tanks = { 5, 17, 20 };
         for (int n = 1; n <= 25; n++)
         {
             Game.Level(n);
             Game.Do("wait 7");
-            string vehicle = trucks.Contains(n) ? "ArmyTruck" : tanks.Contains(n) ? "Tank" : "Jeep";
+            string vehicle = trucks.Contains(n) ? "ArmyTruck" : tanks.Contains(n) ? "Tank" : n == 21 ? "TankTruck" : "Jeep";
             Assert.Equal(new[] { vehicle }, Game.Vehicles());
             Assert.Same(Game.Find(vehicle), Game.Get<RCC_Camera>("RCCCamera").playerCar);
             Assert.True(Game.Shown("ObjectiveDialog"));
@@ -354,5 +354,10 @@ public class GameplayTests
         Assert.True(Game.Get<carcontrolbuttonsanim>("Controls").HandBrakeSound.isPlaying);
         Game.Do("release RaceButton", "wait 1");
         Assert.Equal(0f, Game.Find("RaceButton").transform.eulerAngles.x);
+        var sun = gameplay.lts.directionalLight.GetComponent<Light>();
+        Game.Do("wait 200");
+        float afterNoon = sun.intensity;
+        Game.Do("wait 1");
+        Assert.True(sun.intensity < afterNoon);
     }
 }

@@ -44,7 +44,7 @@ public class LevelsArchitecture : MonoBehaviour
 	{
 		if (selectedLevel_Prefs == 1 || selectedLevel_Prefs == 8 || selectedLevel_Prefs == 12 || selectedLevel_Prefs == 15 || selectedLevel_Prefs == 16 || selectedLevel_Prefs == 24) {
 			TruckActive ();
-		} else if (selectedLevel_Prefs == 5 || selectedLevel_Prefs == 17 || selectedLevel_Prefs == 20 || selectedLevel_Prefs == 21) {
+		} else if (selectedLevel_Prefs == 5 || selectedLevel_Prefs == 17 || selectedLevel_Prefs == 20) {
 			TankActive ();
 		} else if (selectedLevel_Prefs == 21) {
 			TankTruckActive ();

@@ -38,7 +38,7 @@ public class LevelTimer_System : MonoBehaviour
                 this.directionalLight.GetComponent<Light>().intensity -= this.factor_ForIntensity;
             }
             this.directionalLight.transform.Rotate((float) (Time.deltaTime / this.dividingFactor), 0f, 0f);
-            if (this.directionalLight.transform.eulerAngles.x == 90f)
+            if (Mathf.Abs(this.directionalLight.transform.eulerAngles.x - 90f) <= (float) (Time.deltaTime / this.dividingFactor))
             {
                 this.toggle_sunlight = true;
             }
