@@ -103,7 +103,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
         Debug.Log("killer   inGame--level " + PlayerPrefs.GetInt("Selected_level", 1));
         this.selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
-        CustomAnalytics.logLevelStarted("Level", string.Empty + this.selectedLevel_Prefs);
+        CustomAnalytics.logLevelStarted("Level", this.selectedLevel_Prefs.ToString());
         this.unlockedLevel_Prefs = PlayerPrefs.GetInt("unlockLevel", 1);
         Time.timeScale = 1f;
         this.gettingAllCameras_AudioListeners();
@@ -158,7 +158,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
     {
         if (this.isCameraGet)
         {
-            this.camPos.transform.localPosition = new Vector3((float) this.Rcc_maincamera.transform.localPosition.x, (float) this.Rcc_maincamera.transform.localPosition.y, (float) this.Rcc_maincamera.transform.localPosition.z);
+            this.camPos.transform.localPosition = new Vector3(this.Rcc_maincamera.transform.localPosition.x, this.Rcc_maincamera.transform.localPosition.y, this.Rcc_maincamera.transform.localPosition.z);
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
@@ -201,7 +201,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
     public void display_objective_dailoug_InGame(string text)
     {
-        base.gameObject.GetComponent<TimeScript>().Stop = true;
+        gameObject.GetComponent<TimeScript>().Stop = true;
         this.objective_dailoug.SetActive(true);
         this.objective_text_InGame(text);
     }
@@ -334,10 +334,10 @@ public class Gameplay_Script_Handler : MonoBehaviour
         {
             this.lts.callDay_lightSystem();
         }
-        base.gameObject.GetComponent<TimeScript>().Stop = false;
-        base.StartCoroutine(this.disable_game_play_buttons_on_start(2f));
+        gameObject.GetComponent<TimeScript>().Stop = false;
+        StartCoroutine(this.disable_game_play_buttons_on_start(2f));
         this.Truck.GetComponent<Rigidbody>().isKinematic = false;
-        base.Invoke("Rcc_CameraGet", 1f);
+        Invoke("Rcc_CameraGet", 1f);
     }
 
     private IEnumerator disable_game_play_buttons_on_start(float disable_time)
@@ -421,7 +421,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         Debug.Log("killer  继续--GamePlay--resume_game_play");
         this.soundManagerGamePlayHandler.playButtonClickedSound();
         this.isCameraGet = true;
-        this.Rcc_maincamera.transform.localPosition = new Vector3((float) this.camPos.transform.localPosition.x, (this.camPos.transform.localPosition.y + (70f * Time.deltaTime)), (float) this.camPos.transform.localPosition.z);
+        this.Rcc_maincamera.transform.localPosition = new Vector3(this.camPos.transform.localPosition.x, this.camPos.transform.localPosition.y + 70f * Time.deltaTime, this.camPos.transform.localPosition.z);
         this.Truck.GetComponent<Rigidbody>().isKinematic = false;
         foreach (AudioListener listener2 in this.audio)
         {
@@ -467,7 +467,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
             this.level_fail.SetActive(true);
             Handheld.Vibrate();
             this.Truck.GetComponent<Rigidbody>().isKinematic = true;
-            CustomAnalytics.logLevelFailed("Level", PlayerPrefs.GetInt("Selected_level", 1) + string.Empty);
+            CustomAnalytics.logLevelFailed("Level", PlayerPrefs.GetInt("Selected_level", 1).ToString());
             StartCoroutine(ShowAds());
         }
     }
@@ -523,7 +523,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("Selected_level", 1);
                 }
-                this.Rcc_maincamera.transform.localPosition = new Vector3((float)this.camPos.transform.localPosition.x, (this.camPos.transform.localPosition.y + (70f * Time.deltaTime)), (float)this.camPos.transform.localPosition.z);
+                this.Rcc_maincamera.transform.localPosition = new Vector3(this.camPos.transform.localPosition.x, this.camPos.transform.localPosition.y + 70f * Time.deltaTime, this.camPos.transform.localPosition.z);
                 this.selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
                 SceneManager.LoadSceneAsync("Level1");
             }

@@ -37,8 +37,8 @@ public class LevelTimer_System : MonoBehaviour
             {
                 this.directionalLight.GetComponent<Light>().intensity -= this.factor_ForIntensity;
             }
-            this.directionalLight.transform.Rotate((float) (Time.deltaTime / this.dividingFactor), 0f, 0f);
-            if (Mathf.Abs(this.directionalLight.transform.eulerAngles.x - 90f) <= (float) (Time.deltaTime / this.dividingFactor))
+            this.directionalLight.transform.Rotate(Time.deltaTime / this.dividingFactor, 0f, 0f);
+            if (Mathf.Abs(this.directionalLight.transform.eulerAngles.x - 90f) <= Time.deltaTime / this.dividingFactor)
             {
                 this.toggle_sunlight = true;
             }
@@ -47,7 +47,7 @@ public class LevelTimer_System : MonoBehaviour
 
     public void callDay_lightSystem()
     {
-        base.StartCoroutine(this.levelTiming_System());
+        StartCoroutine(this.levelTiming_System());
     }
 
     private IEnumerator levelTiming_System()
