@@ -89,10 +89,10 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
     private void Awake()
     {
-        int num = UnityEngine.Random.Range(0, this.LevelProps.Length);
+        int shownProp = Random.Range(0, this.LevelProps.Length);
         for (int i = 0; i < this.LevelProps.Length; i++)
         {
-            if (i == num)
+            if (i == shownProp)
             {
                 this.LevelProps[i].gameObject.SetActive(true);
             }
@@ -222,7 +222,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
     private void objective_text()
     {
-        this.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().fontSize = 0x23;
+        this.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().fontSize = 35;
         if (this.selectedLevel_Prefs == 1)
         {
             this.objective_dailoug.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "嘿学员!\n用你的重型卡车把军用货物运送到陆军基地。";
@@ -343,7 +343,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
     private IEnumerator disable_game_play_buttons_on_start(float disable_time)
     {
         yield return new WaitForSeconds(disable_time);
-        if ((((this.selectedLevel_Prefs == 1) || (this.selectedLevel_Prefs == 8)) || ((this.selectedLevel_Prefs == 12) || (this.selectedLevel_Prefs == 15))) || (((this.selectedLevel_Prefs == 0x10) || (this.selectedLevel_Prefs == 0x15)) || (this.selectedLevel_Prefs == 0x18)))
+        if (this.selectedLevel_Prefs == 1 || this.selectedLevel_Prefs == 8 || this.selectedLevel_Prefs == 12 || this.selectedLevel_Prefs == 15 || this.selectedLevel_Prefs == 16 || this.selectedLevel_Prefs == 21 || this.selectedLevel_Prefs == 24)
         {
             this.gp_4.SetActive(false);
         }
@@ -393,9 +393,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
         this.isCameraGet = false;
         this.Truck.GetComponent<Rigidbody>().isKinematic = true;
         this.soundManagerGamePlayHandler.playGp(false);
-        foreach (AudioListener listener2 in this.audio)
+        foreach (AudioListener listener in this.audio)
         {
-            listener2.enabled = false;
+            listener.enabled = false;
         }
         this.pause_dailoug.SetActive(true);
         AdsUtility.showAd(false);
@@ -406,9 +406,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
     {
         Debug.Log("killer  继续--GamePlay--resume_on_settings");
         this.soundManagerGamePlayHandler.playButtonClickedSound();
-        foreach (AudioListener listener2 in this.audio)
+        foreach (AudioListener listener in this.audio)
         {
-            listener2.enabled = true;
+            listener.enabled = true;
         }
         this.soundManagerGamePlayHandler.playGp(true);
         Time.timeScale = 1f;
@@ -423,12 +423,12 @@ public class Gameplay_Script_Handler : MonoBehaviour
         this.isCameraGet = true;
         this.Rcc_maincamera.transform.localPosition = new Vector3(this.camPos.transform.localPosition.x, this.camPos.transform.localPosition.y + 70f * Time.deltaTime, this.camPos.transform.localPosition.z);
         this.Truck.GetComponent<Rigidbody>().isKinematic = false;
-        foreach (AudioListener listener2 in this.audio)
+        foreach (AudioListener listener in this.audio)
         {
-            listener2.enabled = true;
+            listener.enabled = true;
         }
         this.soundManagerGamePlayHandler.playGp(true);
-        if ((((this.selectedLevel_Prefs == 1) || (this.selectedLevel_Prefs == 8)) || ((this.selectedLevel_Prefs == 12) || (this.selectedLevel_Prefs == 15))) || (((this.selectedLevel_Prefs == 0x10) || (this.selectedLevel_Prefs == 0x15)) || (this.selectedLevel_Prefs == 0x18)))
+        if (this.selectedLevel_Prefs == 1 || this.selectedLevel_Prefs == 8 || this.selectedLevel_Prefs == 12 || this.selectedLevel_Prefs == 15 || this.selectedLevel_Prefs == 16 || this.selectedLevel_Prefs == 21 || this.selectedLevel_Prefs == 24)
         {
             this.gp_4.SetActive(false);
         }
@@ -482,9 +482,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
             MyAdvertisementManager.OnShowInnerAds(10);
             this.level_complete_or_fail_event = true;
             this.isCameraGet = false;
-            int num = PlayerPrefs.GetInt("XP", 0);
-            num += 500;
-            PlayerPrefs.SetInt("XP", num);
+            PlayerPrefs.SetInt("XP", PlayerPrefs.GetInt("XP", 0) + 500);
             if (PlayerPrefs.GetInt("Selected_level", 1) == PlayerPrefs.GetInt("unlockLevel", 1))
             {
                 if (PlayerPrefs.GetInt("unlockLevel", 1) < 25)
