@@ -10,7 +10,7 @@ using System;
 using UnityEngine.Analytics;
 using com.mycompany.game.iap;
 
-public class Menus_Script_Handler : MonoBehaviour, com.mycompany.game.iap.IGSSInAppPurchases , RewardedVideoListenrer
+public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedVideoListenrer
 {
 	public GameObject PlayButton;
 	public GameObject inAppSheet;
@@ -171,7 +171,7 @@ public class Menus_Script_Handler : MonoBehaviour, com.mycompany.game.iap.IGSSIn
 
 	void UnlockAllLevels(){
         Debug.Log("haha--unlock trucks succees");
-        new AndroidJavaClass("org.roid.sharp.ILBridge").CallStatic("setVideoCompleteCallback", new object[] { base.gameObject.name, "RewardCallBack", "rewardId" });
+        new AndroidJavaClass("org.roid.sharp.ILBridge").CallStatic("setVideoCompleteCallback", new object[] { gameObject.name, "RewardCallBack", "rewardId" });
         MyAdvertisementManager.OnShowVideoAds();
     }
 
@@ -247,7 +247,7 @@ public class Menus_Script_Handler : MonoBehaviour, com.mycompany.game.iap.IGSSIn
 	public void levelCheck()
     {
         
-        playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1); ;
+        playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
         Debug.Log("haha未解锁的长度是：" + level.Length + "实际解锁的长度是" + playerPrefUnlockValue);
         for (int i = 0; i < level.Length; i++)
         {
