@@ -1,6 +1,6 @@
-// Stand-ins for the ad SDKs (AdsUtility, MyAdvertisementManager, ConsoliAds, the SDK namespaces that
-// Menus_Script_Handler imports), the game-manager SDK and the analytics service: nothing is shown or sent;
-// each call logs what it would do. A rewarded video plays to its end at once and then tells its listener.
+// Stand-ins for the ad SDKs (AdsUtility, MyAdvertisementManager, ConsoliAds), the game-manager SDK and the
+// analytics service: nothing is shown or sent; each call logs what it would do. A rewarded video plays to
+// its end at once and then tells its listener.
 using UnityEngine;
 
 public enum BigBannerPosition { Right }
@@ -72,8 +72,3 @@ public static class CustomAnalytics
     public static void logLevelFailed(string name, string level) => Debug.Log("Analytics: failed " + name + " " + level);
     public static void logLevelCompleted(string name, string level) => Debug.Log("Analytics: completed " + name + " " + level);
 }
-
-namespace GameAnalyticsSDK { public static class GameAnalytics { } }
-namespace Qarth { public static class QarthSDK { } }
-namespace U3D_THREAD { public static class UnityThread { } }
-namespace com.zalremex.adssdk { public static class AdsSDK { } }

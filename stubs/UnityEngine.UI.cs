@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI, scene management and analytics modules (UnityEngine.UI,
-// UnityEngine.SceneManagement, UnityEngine.Analytics): the UI components hold their state; scenes load
+// Stand-in for Unity's UI and scene management modules (UnityEngine.UI,
+// UnityEngine.SceneManagement): the UI components hold their state; scenes load
 // through the Engine, which starts the scene that the host built under that name.
 namespace UnityEngine.UI
 {
@@ -43,10 +43,4 @@ namespace UnityEngine.SceneManagement
         public static void LoadSceneAsync(string sceneName) => Engine.Load(sceneName);
         public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
     }
-}
-
-namespace UnityEngine.Analytics
-{
-    // Imported by Menus_Script_Handler, which takes nothing from it.
-    public static class Analytics { }
 }

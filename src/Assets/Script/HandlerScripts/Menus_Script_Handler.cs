@@ -1,13 +1,8 @@
-using GameAnalyticsSDK;
-using Qarth;
-using com.zalremex.adssdk;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using U3D_THREAD;
 using System.Collections;
 using System;
-using UnityEngine.Analytics;
 using com.mycompany.game.iap;
 
 public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedVideoListenrer
