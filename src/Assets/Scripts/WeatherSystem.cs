@@ -42,6 +42,6 @@ public class WeatherSystem : MonoBehaviour
 			Rain.SetActive(true);
 		}
 		
-		Debug.Log ("Rain: " + 3 + " WeatherType: " + weathers[l_random].weatherType);
+		Debug.Log ("Rain: " + (int) WeatherType.Rainy + " WeatherType: " + weathers[l_random].weatherType);
 	}
 }

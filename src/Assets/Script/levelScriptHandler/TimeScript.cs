@@ -36,7 +36,7 @@ public class TimeScript : MonoBehaviour
             minutes = Mathf.Floor(TimerVal / 60);
              seconds = TimerVal % 60;
             if (!Stop)
-                TimerText.text = (string.Format("{0:00}:{1:00}", minutes, seconds)).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         }
         else
         {
