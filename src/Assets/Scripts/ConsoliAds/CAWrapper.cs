@@ -26,8 +26,7 @@ public class CAWrapper : MonoBehaviour
 
     public static bool showInterstitial(int sceneID)
     {
-        bool returnCode = false;
-        return returnCode;
+        return false;
     }
     
     public static bool showRewardedVideo(int sceneID)
@@ -51,11 +50,9 @@ public class CAWrapper : MonoBehaviour
 
     public static void loadInterstitialForScene(int sceneID)
     {
-        return;
     }
 
     public static void DumpSDKData()
     {
-        return;
     }
 }
